@@ -1,6 +1,7 @@
 namespace RandomImage.Core
 {
     using System;
+    using System.Collections.Generic;
 
     /// <summary>
     /// Static settings shared by every caller. Each Min/Max pair keeps Min &lt;= Max, and each
@@ -327,11 +328,27 @@ namespace RandomImage.Core
 
         #endregion Polygon
 
+        #region Color
+        public static bool ColorsExpanded { get; set; }
+
+        /// <summary>
+        /// The whole palette, in its fixed order.
+        /// </summary>
+        public static string[] AllColors
+        {
+            get
+            {
+                return mColors;
+            }
+        }
+
+        #endregion Color
+
         public static string Fill
         {
             get
             {
-                return mColors[mRandom.Next(0, mColors.Length-1)];
+                return SelectedColors[mRandom.Next(0, SelectedColors.Count)];
             }
         }
 
@@ -339,7 +356,7 @@ namespace RandomImage.Core
         {
             get
             {
-                return mColors[mRandom.Next(0, mColors.Length-1)];
+                return SelectedColors[mRandom.Next(0, SelectedColors.Count)];
             }
         }
 
@@ -382,5 +399,11 @@ namespace RandomImage.Core
                 return _colors.Value;
             }
         }
+
+        /// <summary>
+        /// The colours Fill and Stroke draw from; it starts as the whole palette. It is declared
+        /// after _colors because static initialisers run in text order.
+        /// </summary>
+        public static List<string> SelectedColors { get; } = new List<string>(mColors);
     }
 }

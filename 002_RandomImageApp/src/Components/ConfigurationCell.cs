@@ -65,9 +65,9 @@ namespace RandomImage.App.Components
             builder.CloseElement();
         }
 
-        [Parameter] string Heading { get; set; }
-        [Parameter] string Modifier { get; set; }
-        [Parameter] RenderFragment MinInput { get; set; }
-        [Parameter] RenderFragment MaxInput { get; set; }
+        [Parameter] public string Heading { get; set; }
+        [Parameter] public string Modifier { get; set; }
+        [Parameter] public RenderFragment MinInput { get; set; }
+        [Parameter] public RenderFragment MaxInput { get; set; }
     }
 }
