@@ -133,6 +133,29 @@ namespace RandomImage.Tests
         }
 
         [Fact]
+        public void TheCountAndTheSidesAreDrawnOnceAndHeld()
+        {
+            // Count and Sides draw 1..99 and 3..99, about half the time 50 or more: in twenty
+            // pictures some hold 50 shapes or a polygon of 50 points, unless the draws skew low.
+            Configuration.CountMax = 100;
+            Configuration.SidesMax = 100;
+            Configuration.CirclesEnabled = false;
+            var viewModel = new IndexViewModel();
+            int mostShapes = 0;
+            int mostSides = 0;
+
+            for (int i = 0; i < 20; i++)
+            {
+                viewModel.GenerateShapes();
+                mostShapes = Math.Max(mostShapes, viewModel.Shapes.Count());
+                mostSides = Math.Max(mostSides, viewModel.Shapes.Cast<Polygon>().Max(p => p.Points.Count()));
+            }
+
+            Assert.InRange(mostShapes, 50, 99);
+            Assert.InRange(mostSides, 50, 99);
+        }
+
+        [Fact]
         public void RegeneratingReplacesTheShapes()
         {
             Configuration.CountMin = 6;

@@ -35,7 +35,7 @@ namespace RandomImage.Core.ViewModels
             // Regenerating replaces the previous shapes rather than appending to them.
             mShapes.Clear();
 
-            for (int i = 0; i < Configuration.Count; i++)
+            for (int i = 0, count = Configuration.Count; i < count; i++)
             {
                 Shape shape = GetRandomShape();
 
@@ -85,7 +85,7 @@ namespace RandomImage.Core.ViewModels
         {
             var points = new List<Point>();
 
-            for (int i = 0; i < Configuration.Sides; i++)
+            for (int i = 0, sides = Configuration.Sides; i < sides; i++)
             {
                 // Each vertex gets an independent random position, so the points can be in any
                 // order.
