@@ -11,7 +11,7 @@ let server;
 let browser;
 
 before(async () => {
-    server = spawn('dotnet', ['run', '--project', path.join(__dirname, '../../002_RandomImageApp'), '--urls', url],
+    server = spawn('dotnet', ['run', '--project', path.join(__dirname, '../../RandomImage.App'), '--urls', url],
         { detached: true, stdio: 'ignore' });
     for (let i = 0; i < 150; i++) {
         try {
