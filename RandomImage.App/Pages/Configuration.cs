@@ -11,8 +11,8 @@ using RandomImage.App.Shared;
 using CoreConfiguration = RandomImage.Core.Configuration;
 
 namespace RandomImage.App.Pages {
-    [LayoutAttribute(typeof(MainLayout))]
-    [RouteAttribute("/Configuration")]
+    [Layout(typeof(MainLayout))]
+    [Route("/Configuration")]
     public class Configuration : BlazorComponent {
         private const string Collapsed = "expand_less";
         private const string Expanded = "expand_more";
@@ -204,7 +204,7 @@ namespace RandomImage.App.Pages {
             builder.AddAttribute(92, "id", id);
             builder.AddAttribute(93, "class", "mdc-text-field__input");
             builder.AddAttribute(94, "min", lowest);
-            builder.AddAttribute(95, "value", (object)BindMethods.GetValue(value));
+            builder.AddAttribute(95, "value", BindMethods.GetValue(value));
             builder.AddAttribute(96, "onchange", BindMethods.SetValueHandler(setValue, value));
             builder.CloseElement();
         }

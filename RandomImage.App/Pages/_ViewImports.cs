@@ -8,7 +8,7 @@ namespace RandomImage.App.Pages
     /// Gives every page in this folder MainLayout as its default layout; it renders no content of
     /// its own.
     /// </summary>
-    [LayoutAttribute(typeof(RandomImage.App.Shared.MainLayout))]
+    [Layout(typeof(RandomImage.App.Shared.MainLayout))]
     public class _ViewImports : BlazorComponent
     {
         protected override void BuildRenderTree(RenderTreeBuilder builder)
