@@ -215,7 +215,7 @@ namespace RandomImage.App.Pages {
         /// already expanded shows the matching arrow before the JavaScript toggle runs.
         /// </summary>
         private string GeneralIcon { get; set; } = CoreConfiguration.GeneralExpanded ? Expanded : Collapsed;
-        private async Task ToggleGeneral(UIMouseEventArgs p) {
+        private async Task ToggleGeneral(UIMouseEventArgs args) {
             // The flag is flipped before the JavaScript call, so the stored state and the icon
             // change even if the toggle call fails. The JavaScript side only flips, so the flag
             // and the visible state stay in step only while every toggle goes through these
@@ -227,7 +227,7 @@ namespace RandomImage.App.Pages {
 
         private ElementRef ColorsContent { get; set; }
         private string ColorsIcon { get; set; } = CoreConfiguration.ColorsExpanded ? Expanded : Collapsed;
-        private async Task ToggleColors(UIMouseEventArgs p) {
+        private async Task ToggleColors(UIMouseEventArgs args) {
             CoreConfiguration.ColorsExpanded = !CoreConfiguration.ColorsExpanded;
             ColorsIcon = CoreConfiguration.ColorsExpanded ? Expanded : Collapsed;
             await Toggle(ColorsContent);
@@ -247,7 +247,7 @@ namespace RandomImage.App.Pages {
 
         private ElementRef CirclesContent { get; set; }
         private string CirclesIcon { get; set; } = CoreConfiguration.CirclesExpanded ? Expanded : Collapsed;
-        private async Task ToggleCircles(UIMouseEventArgs p) {
+        private async Task ToggleCircles(UIMouseEventArgs args) {
             CoreConfiguration.CirclesExpanded = !CoreConfiguration.CirclesExpanded;
             CirclesIcon = CoreConfiguration.CirclesExpanded ? Expanded : Collapsed;
             await Toggle(CirclesContent);
@@ -255,7 +255,7 @@ namespace RandomImage.App.Pages {
 
         private ElementRef PolygonsContent { get; set; }
         private string PolygonsIcon { get; set; } = CoreConfiguration.PolygonsExpanded ? Expanded : Collapsed;
-        private async Task TogglePolygons(UIMouseEventArgs p) {
+        private async Task TogglePolygons(UIMouseEventArgs args) {
             CoreConfiguration.PolygonsExpanded = !CoreConfiguration.PolygonsExpanded;
             PolygonsIcon = CoreConfiguration.PolygonsExpanded ? Expanded : Collapsed;
             await Toggle(PolygonsContent);
